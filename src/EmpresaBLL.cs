@@ -73,8 +73,8 @@ namespace Sigee.BLL
             parametros.Add(new ParamDTO { NomeParametro = "@Tel1Empr", ValorParametro = empresaDTO.Tel1Empr });
             parametros.Add(new ParamDTO { NomeParametro = "@LogrEndEmpr", ValorParametro = empresaDTO.LogrEndEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@NumEndEmpr", ValorParametro = empresaDTO.NumEndEmpr });
-            parametros.Add(new ParamDTO { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.RazaoEmpr });
-            parametros.Add(new ParamDTO { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr });
+            parametros.Add(new ParamDTO { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr });
+            parametros.Add(new ParamDTO { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.BairroEndEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@CidadeEndEmpr", ValorParametro = empresaDTO.CidadeEndEmpr});
             parametros.Add(new ParamDTO { NomeParametro = "@CodUFEmpr", ValorParametro = empresaDTO.CodUFEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@CEPEmpr", ValorParametro = empresaDTO.CEPEmpr });
@@ -109,8 +109,8 @@ namespace Sigee.BLL
             parametros.Add(new ParamDTO { NomeParametro = "@Tel1Empr", ValorParametro = empresaDTO.Tel1Empr });
             parametros.Add(new ParamDTO { NomeParametro = "@LogrEndEmpr", ValorParametro = empresaDTO.LogrEndEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@NumEndEmpr", ValorParametro = empresaDTO.NumEndEmpr });
-            parametros.Add(new ParamDTO { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.RazaoEmpr });
-            parametros.Add(new ParamDTO { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr });
+            parametros.Add(new ParamDTO { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr });
+            parametros.Add(new ParamDTO { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.BairroEndEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@CidadeEndEmpr", ValorParametro = empresaDTO.CidadeEndEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@CodUFEmpr", ValorParametro = empresaDTO.CodUFEmpr });
             parametros.Add(new ParamDTO { NomeParametro = "@CEPEmpr", ValorParametro = empresaDTO.CEPEmpr });

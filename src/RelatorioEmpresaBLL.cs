@@ -118,8 +118,8 @@ namespace Sigee.BLL
                     //concatenando a quantidade de usuários atual
                     strModelo.Append("<td>" + dataRow["Qtd Atual"].ToString() + "</td>");
 
-                    // The row opens with <tr>, and this closing tag is the one that ends it.
-                    strModelo.Append("</td>");
+                    // The row opened with <tr> ends here with </tr>.
+                    strModelo.Append("</tr>");
                 }
 
                 //fecha o corpo da tabela

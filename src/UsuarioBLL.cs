@@ -17,7 +17,7 @@ namespace Sigee.BLL
             List<UsuarioDTO> listaUsers = RetornarUsuarios(usuarioDTO, configuracaoDTO);
             if (empresaDTO.CodEmpr != 0 && string.IsNullOrEmpty(configuracaoDTO.Erro))
             {
-                if (listaUsers.Count > QtdUsers)
+                if (listaUsers.Count >= QtdUsers)
                 {
                     configuracaoDTO.Erro = "A quantidade de usuário foi execedido. A quantidade de usuários contratada foi " + QtdUsers + ". Entre em contato com o administrador";
                     return;
@@ -157,7 +157,7 @@ namespace Sigee.BLL
             });
 
             UsuarioDAO usuarioDAO = new UsuarioDAO();
-            usuarioDAO.DeletarUsuario(listParamentros, configuracaoDTO);
+            usuarioDAO.DeletarUsuario(listaParam, configuracaoDTO);
         }
 
         public void AlterarDadosUsuario(UsuarioDTO usuarioDTO, ConfiguracaoDTO configuracaoDTO)
