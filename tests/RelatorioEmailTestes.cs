@@ -79,7 +79,7 @@ namespace Testes
 
             string linha = "<td>" + funcionario.NomeFunc + "</td><td>" + Dia.Date.AddHours(14).AddMinutes(30) + "</td><td>Padaria</td>";
             Assert.Contains("<td><a href=\"/Sigee/Tarefa_Action.aspx?id=" + finalizada.CodTarefa + "\" target=\"_blank\">" + finalizada.CodTarefa.ToString().PadLeft(6, '0') + "</a></td><td>"
-                + finalizada.DescricaoTarefa + "</td><td>Finalizada</td>" + linha + "<td>05/03/2026 14:30:00</td><td>05/03/2026 16:00:00</td><td>01:30:00</td><td>0</td></tr>", html);
+                + finalizada.DescricaoTarefa + "</td><td>Finalizada</td>" + linha + "<td>" + Dia.ToString("dd/MM/yyyy HH:mm:ss") + "</td><td>" + Dia.AddMinutes(90).ToString("dd/MM/yyyy HH:mm:ss") + "</td><td>01:30:00</td><td>0</td></tr>", html);
             Assert.Contains(aberta.DescricaoTarefa + "</td><td>Aberta</td>" + linha + "<td> - </td><td> - </td><td>Indefinido</td>", html);
         }
 
