@@ -7,22 +7,17 @@ namespace Sigee.DAO
 {
     public class HistoricoTrajetoDAO
     {
-        public List<HistoricoTrajetoDTO> RetornarHistorico(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
-        {
-            return RetornarPosicoes(parametros, configuracaoDTO);
-        }
-
-        public List<HistoricoTrajetoDTO> RetornarTrajetoPorFuncionarioEmpresa(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
-        {
-            return RetornarPosicoes(parametros, configuracaoDTO);
-        }
-
         // The positions of the company in the day's window, of one user when @CodUsu is sent.
-        List<HistoricoTrajetoDTO> RetornarPosicoes(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
+        public List<HistoricoTrajetoDTO> RetornarHistorico(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
         {
             string sql = "SELECT * FROM historicotrajeto" + Banco.Onde(parametros, "CodEmpr = @CodEmpr", "CodUsu = @CodUsu",
                 "DtHrHistorico BETWEEN @DataInicial AND @DataFinal");
             return Banco.Listar<HistoricoTrajetoDTO>(sql + " ORDER BY DtHrHistorico", parametros, configuracaoDTO);
+        }
+
+        public List<HistoricoTrajetoDTO> RetornarTrajetoPorFuncionarioEmpresa(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
+        {
+            return RetornarHistorico(parametros, configuracaoDTO);
         }
     }
 }
