@@ -34,6 +34,9 @@ CREATE TABLE IF NOT EXISTS perfil (
     DtHrCadPerfil DATETIME
 );
 
+-- Profile 1 is the one the BLL reserves for "all profiles" (FuncionarioBLL adds no profile filter for it).
+INSERT IGNORE INTO perfil (CodPerfil, NomPerfil, FlagAtivoPerfil, DtHrCadPerfil) VALUES (1, 'Administrador', 1, NOW());
+
 CREATE TABLE IF NOT EXISTS usuario (
     CodUsu INT AUTO_INCREMENT PRIMARY KEY,
     CodEmpr INT,
