@@ -42,9 +42,7 @@ namespace Sigee.BLL
 
         /// <summary>
         /// Each filter raises its flag on the caller's configuration object, which is how the data
-        /// layer learns which parameters are present. The flags are only ever set to true, so a
-        /// reused configuration keeps flags from earlier calls even when the matching parameter is
-        /// absent.
+        /// layer learns which parameters are present. An absent filter clears its flag.
         /// </summary>
         public List<DocumentoDTO> RetornarAnexosReembolso(DocumentoDTO documentoDTO, ConfiguracaoDTO configuracaoDTO)
         {
@@ -59,6 +57,10 @@ namespace Sigee.BLL
                     ValorParametro = documentoDTO.CodReembolso
                 });
             }
+            else
+            {
+                configuracaoDTO.HasCodReembolso = false;
+            }
 
             // The attachment filter raises HasCodTipoDespesa rather than a flag of its own.
             if (documentoDTO.AnexoReembolso != 0)
@@ -69,6 +71,10 @@ namespace Sigee.BLL
                     NomeParametro = "@AnexoReembolso",
                     ValorParametro = documentoDTO.AnexoReembolso
                 });
+            }
+            else
+            {
+                configuracaoDTO.HasCodTipoDespesa = false;
             }
 
             DocumentoDAO documentoDAO = new DocumentoDAO();

@@ -19,7 +19,7 @@ namespace Sigee.BLL
         {
             try
             {
-                MailMessage mail = new MailMessage();
+                using MailMessage mail = new MailMessage();
 
                 // Recipients are comma-separated. Empty entries, such as the one left by a
                 // trailing comma, are skipped, but spaces are not trimmed, so each remaining entry
@@ -69,7 +69,7 @@ namespace Sigee.BLL
                     }
                 }
 
-                SmtpClient client = new SmtpClient(empresaDTO.Email.ServidorSmtp, empresaDTO.Email.Porta);
+                using SmtpClient client = new SmtpClient(empresaDTO.Email.ServidorSmtp, empresaDTO.Email.Porta);
                 client.EnableSsl = empresaDTO.Email.HabilitaSsl;
                 // Default credentials are turned off before explicit ones are set, so the server
                 // always sees the configured user and password.

@@ -47,12 +47,15 @@ namespace Sigee.BLL
                 configuracaoDTO.HasCodMatriz = false;
             }
             
-            // Only an active flag of 1 filters, and HasFlagAtivoEmpr is only ever set to true
-            // here. Any other value adds no parameter and leaves the flag as the caller passed it.
+            // Only an active flag of 1 filters. Any other value adds no parameter and clears the flag.
             if(empresaDTO.FlagAtivoEmpr == 1)
             {
                 parametros.Add(new ParamDTO { NomeParametro = "@FlagAtivoEmpr", ValorParametro = empresaDTO.FlagAtivoEmpr });
                 configuracaoDTO.HasFlagAtivoEmpr = true;
+            }
+            else
+            {
+                configuracaoDTO.HasFlagAtivoEmpr = false;
             }
 
             // A new DAO is created on every call, and the field is reassigned, not reused.

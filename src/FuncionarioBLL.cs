@@ -86,12 +86,15 @@ namespace Sigee.BLL
                     }
                 }
             }
-            // HasCodGestor is only ever set to true here, never cleared. The parameter is named
-            // @CodGestor, while inserts and updates use @CodGestorFunc.
+            // The parameter is named @CodGestor, while inserts and updates use @CodGestorFunc.
             if (funcionarioDTO.CodGestorFunc != 0)
             {
                 parametros.Add(new ParamDTO { NomeParametro = "@CodGestor", ValorParametro = funcionarioDTO.CodGestorFunc });
                 configuracaoDTO.HasCodGestor = true;
+            }
+            else
+            {
+                configuracaoDTO.HasCodGestor = false;
             }
             FuncionarioDAO funcionarioDAO = new FuncionarioDAO();
             return funcionarioDAO.SelecionarTodosFuncionarios(parametros, configuracaoDTO);

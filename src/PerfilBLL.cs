@@ -46,10 +46,8 @@ namespace Sigee.BLL
             if (configuracaoDTO.CodEmpr != 0)
                 listParameters.Add(new ParamDTO { NomeParametro = "@CodEmpr", ValorParametro = configuracaoDTO.CodEmpr });
 
-            // The guard tests perfilDTO.CodPerfil, but the value sent comes from
-            // configuracaoDTO.CodPerfil.
             if (perfilDTO.CodPerfil != 0)
-                listParameters.Add(new ParamDTO { NomeParametro = "@CodPerfil", ValorParametro = configuracaoDTO.CodPerfil });
+                listParameters.Add(new ParamDTO { NomeParametro = "@CodPerfil", ValorParametro = perfilDTO.CodPerfil });
 
             DAO.PerfilDAO perfilDAO = new DAO.PerfilDAO();
             perfilDAO.DeletarPerfil(listParameters, configuracaoDTO);

@@ -123,10 +123,8 @@ namespace Sigee.BLL
                     strModelo.Append("<td>" + (dataRow["FlagAutorizado"].ToString().Equals("0") == true ? "Não Autorizado" : "Autorizado") + "</td>");
 
                     //concatenando o valor da despesa
-                    strModelo.Append("<td>" + Convert.ToDouble(dataRow["ValorDespesa"].ToString()).ToString("c"));
+                    strModelo.Append("<td>" + (!dataRow["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0).ToString("c"));
 
-                    // The sum below treats DBNull as 0. The Valor cell above converts the same
-                    // column without that check, so a null value throws before it reaches the sum.
                     strModelo.Append("</tr>");
 
                     //verificar se a coluna de valores não esta nula

@@ -17,19 +17,19 @@ namespace Sigee.BLL
 
             listaParam.Add(new ParamDTO
             {
-                NomeParametro = "@NomeDespesa",
+                NomeParametro = "@NomeTipoCliente",
                 ValorParametro = tipoClienteDTO.NomeTipoCliente
             });
 
             listaParam.Add(new ParamDTO
             {
-                NomeParametro = "@FlagAtivoTipoDespesa",
+                NomeParametro = "@FlagAtivoTipoCliente",
                 ValorParametro = tipoClienteDTO.FlagAtivoTipoCliente
             });
 
             listaParam.Add(new ParamDTO
             {
-                NomeParametro = "@DtHrCadTipoDespesa",
+                NomeParametro = "@DtHrCadTipoCliente",
                 ValorParametro = utib.ConverterParaFormatoDataBanco(tipoClienteDTO.DtHrCadTipoCliente)
             });
 
@@ -65,7 +65,7 @@ namespace Sigee.BLL
                 listaParam.Add(new ParamDTO
                 {
                     NomeParametro = "@CodTipoCliente",
-                    ValorParametro = configuracaoDTO.CodTipoCliente
+                    ValorParametro = tipoClienteDTO.CodTipoCliente
                 });
             }
 
@@ -82,7 +82,7 @@ namespace Sigee.BLL
                 listaParam.Add(new ParamDTO
                 {
                     NomeParametro = "@CodEmpr",
-                    ValorParametro = configuracaoDTO.CodEmpr
+                    ValorParametro = tipoClienteDTO.CodEmpr
                 });
             }
 
@@ -92,7 +92,7 @@ namespace Sigee.BLL
                 listaParam.Add(new ParamDTO
                 {
                     NomeParametro = "@CodTipoCliente",
-                    ValorParametro = configuracaoDTO.CodTipoCliente
+                    ValorParametro = tipoClienteDTO.CodTipoCliente
                 });
             }
 

@@ -81,7 +81,7 @@ namespace Sigee.BLL
                 listaParam.Add(new ParamDTO
                 {
                     NomeParametro = "@CodEmpr",
-                    ValorParametro = configuracaoDTO.CodEmpr
+                    ValorParametro = tipoDespesaDTO.CodEmpr
                 });
             }
 

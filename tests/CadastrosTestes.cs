@@ -125,14 +125,11 @@ namespace Testes
             Assert.Equal(new[] { "Varejo", "Atacado" }, tipos.Select(t => t.NomeTipoCliente));
             Assert.Equal((1, Dia), (tipos[0].FlagAtivoTipoCliente, tipos[0].DtHrCadTipoCliente));
 
-            ConfiguracaoDTO umTipo = Config();
-            umTipo.CodEmpr = codEmpr;
-            umTipo.CodTipoCliente = tipos[0].CodTipoCliente;
             bll.AtualizarCargo(new TipoClienteDTO { CodTipoCliente = tipos[0].CodTipoCliente, NomeTipoCliente = "Varejo local", FlagAtivoTipoCliente = 0 }, Config());
-            TipoClienteDTO lido = bll.RetornarTodosTiposClientes(new TipoClienteDTO { CodTipoCliente = tipos[0].CodTipoCliente }, umTipo).Single();
+            TipoClienteDTO lido = bll.RetornarTodosTiposClientes(new TipoClienteDTO { CodTipoCliente = tipos[0].CodTipoCliente }, daEmpresa).Single();
             Assert.Equal(("Varejo local", 0), (lido.NomeTipoCliente, lido.FlagAtivoTipoCliente));
 
-            bll.DeletarCargo(new TipoClienteDTO { CodEmpr = codEmpr, CodTipoCliente = tipos[0].CodTipoCliente }, umTipo);
+            bll.DeletarCargo(new TipoClienteDTO { CodEmpr = codEmpr, CodTipoCliente = tipos[0].CodTipoCliente }, Config());
             Assert.Equal("Atacado", bll.RetornarTodosTiposClientes(new TipoClienteDTO(), daEmpresa).Single().NomeTipoCliente);
         }
     }
@@ -155,9 +152,9 @@ namespace Testes
             TipoDespesaDTO lido = bll.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodTipoDespesa = codTipo }, Config()).Single();
             Assert.Equal(("Gasolina", 0, Dia), (lido.NomeDespesa, lido.FlagAtivoTipoDespesa, lido.DtHrCadTipoDespesa));
 
-            ConfiguracaoDTO configuracaoDTO = Config();
-            configuracaoDTO.CodEmpr = codEmpr;
-            bll.DeletarDespesa(new TipoDespesaDTO { CodEmpr = codEmpr, CodTipoDespesa = codTipo }, configuracaoDTO);
+            ConfiguracaoDTO outraEmpresa = Config();
+            outraEmpresa.CodEmpr = NovaEmpresa().CodEmpr;
+            bll.DeletarDespesa(new TipoDespesaDTO { CodEmpr = codEmpr, CodTipoDespesa = codTipo }, outraEmpresa);
             Assert.Equal("Pedágio", bll.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodEmpr = codEmpr }, Config()).Single().NomeDespesa);
         }
     }

@@ -137,7 +137,6 @@ namespace Testes
 
             ConfiguracaoDTO configuracaoDTO = Config();
             configuracaoDTO.CodEmpr = NovaEmpresa().CodEmpr;
-            configuracaoDTO.CodPerfil = codPerfil;
             bll.DeletarPerfil(new PerfilDTO { CodPerfil = codPerfil }, configuracaoDTO);
             List<PerfilDTO> restantes = bll.RetornarTodosPerfils(new PerfilDTO(), Config());
             Assert.DoesNotContain(restantes, p => p.CodPerfil == codPerfil);

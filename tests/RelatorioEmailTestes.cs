@@ -1,4 +1,6 @@
 using Sigee.BLL;
+using Sigee.DataBase;
+using Sigee.DataBase.DTO;
 using Sigee.DTO;
 using System;
 using System.Collections.Generic;
@@ -36,12 +38,16 @@ namespace Testes
             despesas.InserirDespesa(new ReembolsoDespesaDTO { CodDespesa = codTipo, DtHrCadReembolsoDespesa = Dia, ValorDespesa = 10.5, CodEmpr = codEmpr, Funcionario = funcionario, FlagAutorizado = 1 }, Config());
             despesas.InserirDespesa(new ReembolsoDespesaDTO { CodDespesa = codTipo, DtHrCadReembolsoDespesa = Dia, ValorDespesa = 2, CodEmpr = codEmpr, Funcionario = funcionario }, Config());
             despesas.InserirDespesa(new ReembolsoDespesaDTO { CodDespesa = codTipo, DtHrCadReembolsoDespesa = Dia.AddDays(1), ValorDespesa = 100, CodEmpr = codEmpr, Funcionario = funcionario }, Config());
+            Banco.Executar("INSERT INTO reembolsodespesa SET CodDespesa = @CodDespesa, DtHrCadReembolsoDespesa = @Dia, CodEmpr = @CodEmpr, CodFunc = @CodFunc, FlagAutorizado = 0",
+                new List<ParamDTO> { new ParamDTO { NomeParametro = "@CodDespesa", ValorParametro = codTipo }, new ParamDTO { NomeParametro = "@Dia", ValorParametro = Dia },
+                    new ParamDTO { NomeParametro = "@CodEmpr", ValorParametro = codEmpr }, new ParamDTO { NomeParametro = "@CodFunc", ValorParametro = funcionario.CodFunc } }, Config());
 
             ConfiguracaoDTO configuracaoDTO = ComRelatorio(codEmpr, funcionario.CodFunc);
             string html = new RelatorioBLL().RetornarRelatorioReembolso(configuracaoDTO);
 
             Assert.Contains("<td>" + funcionario.CodFunc + "-" + funcionario.NomeFunc + "</td><td>" + Dia.ToString("dd/MM/yyyy") + "<td>Estacionamento</td><td>Autorizado</td><td>" + 10.5.ToString("c"), html);
             Assert.Contains("<td>Não Autorizado</td><td>" + 2.0.ToString("c"), html);
+            Assert.Contains("<td>Não Autorizado</td><td>" + 0.0.ToString("c"), html);
             Assert.Contains("<strong>Total</strong></td><td>" + 12.5.ToString("c") + "</td></tr>", html);
             Assert.Null(configuracaoDTO.Erro);
         }

@@ -7,11 +7,10 @@ namespace Sigee.DAO
 {
     public class TipoClienteDAO
     {
-        // TipoClienteBLL sends the name, flag and date of a new type under the expense-type names.
         public void InserirTipoCliente(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
         {
-            Banco.Executar("INSERT INTO tipocliente SET NomeTipoCliente = @NomeDespesa, FlagAtivoTipoCliente = @FlagAtivoTipoDespesa, "
-                + "DtHrCadTipoCliente = @DtHrCadTipoDespesa, CodEmpr = @CodEmpr", parametros, configuracaoDTO);
+            Banco.Executar("INSERT INTO tipocliente SET NomeTipoCliente = @NomeTipoCliente, FlagAtivoTipoCliente = @FlagAtivoTipoCliente, "
+                + "DtHrCadTipoCliente = @DtHrCadTipoCliente, CodEmpr = @CodEmpr", parametros, configuracaoDTO);
         }
 
         public List<TipoClienteDTO> SelecionarTodosTiposClientes(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
