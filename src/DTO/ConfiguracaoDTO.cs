@@ -16,7 +16,6 @@ namespace Sigee.DTO
         public int CodUsu { get; set; }
         public int CodPerfil { get; set; }
         public int CodReembolsoDespesa { get; set; }
-        public int CodTipoCliente { get; set; }
         public string Erro { get; set; }
         public RelatorioDTO Relatorio { get; set; }
         public List<int> ListCodFunc { get; set; }
