@@ -110,7 +110,7 @@ namespace Sigee.BLL
             List<ParamDTO> parametros = new List<ParamDTO>();
             parametros.Add(new ParamDTO { NomeParametro = "@CodFunc", ValorParametro = configuracaoDTO.CodFunc});
             funcionarioDAO = new FuncionarioDAO();
-            funcionarioDAO.DeletarFuncioanario(parametros, configuracaoDTO);
+            funcionarioDAO.DeletarFuncionario(parametros, configuracaoDTO);
             
             // The DAO signals failure through configuracaoDTO.Erro. The account is only deleted
             // when the employee deletion left no error, so the account is never removed while the

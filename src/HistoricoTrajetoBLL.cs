@@ -11,7 +11,7 @@ namespace Sigee.BLL
     {
         public List<DTO.HistoricoTrajetoDTO> RetornarHistorico(DTO.HistoricoTrajetoDTO historicoTrajetoDTO, DTO.ConfiguracaoDTO configuracaoDTO)
         {
-            DAO.HistoricoTrajetoDAO sqlBD = new DAO.HistoricoTrajetoDAO();
+            DAO.HistoricoTrajetoDAO historicoTrajetoDAO = new DAO.HistoricoTrajetoDAO();
             List<ParamDTO> listParameters = new List<ParamDTO>();
             listParameters.Add(new ParamDTO { NomeParametro = "@CodEmpr", ValorParametro = historicoTrajetoDTO.CodEmpr });
             listParameters.Add(new ParamDTO { NomeParametro = "@CodUsu", ValorParametro = historicoTrajetoDTO.CodUsu });
@@ -21,18 +21,18 @@ namespace Sigee.BLL
             listParameters.Add(new ParamDTO { NomeParametro = "@DataInicial", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 00:00:00") });
             listParameters.Add(new ParamDTO { NomeParametro = "@DataFinal", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 23:59:59") });
 
-            return sqlBD.RetornarHistorico(listParameters, configuracaoDTO);
+            return historicoTrajetoDAO.RetornarHistorico(listParameters, configuracaoDTO);
         }
 
         public List<DTO.HistoricoTrajetoDTO> RetornarTrajetoPorFuncionarioEmpresa(DTO.HistoricoTrajetoDTO historicoTrajetoDTO, DTO.ConfiguracaoDTO configuracaoDTO)
         {
-            DAO.HistoricoTrajetoDAO sqlBD = new DAO.HistoricoTrajetoDAO();
+            DAO.HistoricoTrajetoDAO historicoTrajetoDAO = new DAO.HistoricoTrajetoDAO();
             List<ParamDTO> listParameters = new List<ParamDTO>();
             listParameters.Add(new ParamDTO { NomeParametro = "@CodEmpr", ValorParametro = historicoTrajetoDTO.CodEmpr });
             listParameters.Add(new ParamDTO { NomeParametro = "@DataInicial", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 00:00:00") });
             listParameters.Add(new ParamDTO { NomeParametro = "@DataFinal", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 23:59:59") });
 
-            return sqlBD.RetornarTrajetoPorFuncionarioEmpresa(listParameters, configuracaoDTO);
+            return historicoTrajetoDAO.RetornarTrajetoPorFuncionarioEmpresa(listParameters, configuracaoDTO);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Sigee.BLL
         {
 
             List<ParamDTO> listaParam = new List<ParamDTO>();
-            UtilsBd utib = new UtilsBd();
+            UtilsBd utilsBd = new UtilsBd();
 
             listaParam.Add(new ParamDTO
             {
@@ -30,7 +30,7 @@ namespace Sigee.BLL
             listaParam.Add(new ParamDTO
             {
                 NomeParametro = "@DtHrCadTipoCliente",
-                ValorParametro = utib.ConverterParaFormatoDataBanco(tipoClienteDTO.DtHrCadTipoCliente)
+                ValorParametro = utilsBd.ConverterParaFormatoDataBanco(tipoClienteDTO.DtHrCadTipoCliente)
             });
 
             listaParam.Add(new ParamDTO

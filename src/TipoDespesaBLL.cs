@@ -11,7 +11,7 @@ namespace Sigee.BLL
     {
         public void InserirTipoDespesa(TipoDespesaDTO tipoDespesaDTO, ConfiguracaoDTO configuracaoDTO)
         {
-            UtilsBd utib = new UtilsBd();
+            UtilsBd utilsBd = new UtilsBd();
             List<ParamDTO> listaParam = new List<ParamDTO>();
 
             listaParam.Add(new ParamDTO
@@ -29,7 +29,7 @@ namespace Sigee.BLL
             listaParam.Add(new ParamDTO
             {
                 NomeParametro = "@DtHrCadTipoDespesa",
-                ValorParametro = utib.ConverterParaFormatoDataBanco(tipoDespesaDTO.DtHrCadTipoDespesa)
+                ValorParametro = utilsBd.ConverterParaFormatoDataBanco(tipoDespesaDTO.DtHrCadTipoDespesa)
             });
 
             listaParam.Add(new ParamDTO

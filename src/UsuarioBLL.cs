@@ -24,82 +24,82 @@ namespace Sigee.BLL
                 }
             }
 
-            List<ParamDTO> listParamentros = new List<ParamDTO>();
+            List<ParamDTO> listParametros = new List<ParamDTO>();
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@CodPerfil",
                 ValorParametro = usuarioDTO.Perfil.CodPerfil
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LoginUsu",
                 ValorParametro = usuarioDTO.LoginUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@SenhaUsu",
                 ValorParametro = usuarioDTO.SenhaUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@DtInclusaoUsu",
                 ValorParametro = usuarioDTO.DtInclusaoUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@FlagAtivoUsu",
                 ValorParametro = usuarioDTO.FlagAtivoUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@CodEmpr",
                 ValorParametro = usuarioDTO.CodEmpr
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LogradouroPadraoIni",
                 ValorParametro = usuarioDTO.LogradouroIni
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LatitudeLogIni",
                 ValorParametro = usuarioDTO.LatitudeLogIni
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LongitudeLogIni",
                 ValorParametro = usuarioDTO.LongitudeLogIni
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LogradouroPadraoFim",
                 ValorParametro = usuarioDTO.LogradouroFim
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LatitudeLogFim",
                 ValorParametro = usuarioDTO.LatitudeLogFim
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LongitudeLogFim",
                 ValorParametro = usuarioDTO.LongitudeLogFim
             });
 
             UsuarioDAO usuarioDAO = new UsuarioDAO();
-            usuarioDAO.InserirUsuario(listParamentros, configuracaoDTO);
+            usuarioDAO.InserirUsuario(listParametros, configuracaoDTO);
         }
 
         public void ValidarLoginUsuario(UsuarioDTO usuarioDTO, ConfiguracaoDTO configuracaoDTO)
@@ -145,7 +145,7 @@ namespace Sigee.BLL
             return usuarioDAO.SelecionarTodosUsuarios(listaParam, configuracaoDTO);
         }
 
-        public void DeletarUsuario(List<ParamDTO> listParamentros, ConfiguracaoDTO configuracaoDTO)
+        public void DeletarUsuario(List<ParamDTO> listParametros, ConfiguracaoDTO configuracaoDTO)
         {
 
             List<ParamDTO> listaParam = new List<ParamDTO>();
@@ -162,70 +162,70 @@ namespace Sigee.BLL
 
         public void AlterarDadosUsuario(UsuarioDTO usuarioDTO, ConfiguracaoDTO configuracaoDTO)
         {
-            List<ParamDTO> listParamentros = new List<ParamDTO>();
+            List<ParamDTO> listParametros = new List<ParamDTO>();
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@CodPerfil",
                 ValorParametro = usuarioDTO.Perfil.CodPerfil
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LoginUsu",
                 ValorParametro = usuarioDTO.LoginUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@SenhaUsu",
                 ValorParametro = usuarioDTO.SenhaUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@CodUsu",
                 ValorParametro = usuarioDTO.CodUsu
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LogradouroPadraoIni",
                 ValorParametro = usuarioDTO.LogradouroIni
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LatitudeLogIni",
                 ValorParametro = usuarioDTO.LatitudeLogIni
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LongitudeLogIni",
                 ValorParametro = usuarioDTO.LongitudeLogIni
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LogradouroPadraoFim",
                 ValorParametro = usuarioDTO.LogradouroFim
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LatitudeLogFim",
                 ValorParametro = usuarioDTO.LatitudeLogFim
             });
 
-            listParamentros.Add(new ParamDTO
+            listParametros.Add(new ParamDTO
             {
                 NomeParametro = "@LongitudeLogFim",
                 ValorParametro = usuarioDTO.LongitudeLogFim
             });
 
             UsuarioDAO usuarioDAO = new UsuarioDAO();
-            usuarioDAO.AtualizarUsuario(listParamentros, configuracaoDTO);
+            usuarioDAO.AtualizarUsuario(listParametros, configuracaoDTO);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Sigee.DAO
             return Banco.Listar<FuncionarioDTO>(sql + " ORDER BY f.CodFunc", parametros, configuracaoDTO);
         }
 
-        public void DeletarFuncioanario(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
+        public void DeletarFuncionario(List<ParamDTO> parametros, ConfiguracaoDTO configuracaoDTO)
         {
             Banco.Excluir("funcionario", parametros, configuracaoDTO, "CodFunc = @CodFunc");
         }
