@@ -2,17 +2,13 @@ namespace Sigee.BLL
 {
     using Sigee.DataBase.DTO;
     using Sigee.DTO;
-    using Sigee.Utilitarios;
     using System.Collections.Generic;
 
     /// <summary>
-    /// Expense lines of a reimbursement. The DAO field is replaced on every call, and utilsBd and
-    /// utils are not used in the methods below.
+    /// Expense lines of a reimbursement. The DAO field is replaced on every call.
     /// </summary>
     public class ReembolsoDespesaBLL
     {
-        private UtilsBd utilsBd;
-        private Utils utils;
         private DAO.ReembolsoDespesasDAO reembolsoDespesaDAO;
 
         public void InserirDespesa(ReembolsoDespesaDTO reembolsoDespesaDTO, ConfiguracaoDTO configuracaoDTO)

@@ -328,9 +328,6 @@ namespace Sigee.BLL
             //Var da lista de parâmetros
             List<ParamDTO> listParam = new List<ParamDTO>();
 
-            //var de conversão de datas
-            UtilsBd utilsBd = new UtilsBd();
-
             //adicionando os parâmetros e valores
             listParam.Add(new ParamDTO()
             {
