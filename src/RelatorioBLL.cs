@@ -120,7 +120,7 @@ namespace Sigee.BLL
                     strModelo.Append("<td>" + HttpUtility.HtmlEncode(dataRow["NomeDespesa"].ToString()) + "</td>");
 
                     //concatenando o nome do status do reembolso
-                    strModelo.Append("<td>" + (dataRow["FlagAutorizado"].ToString().Equals("0") == true ? "Não Autorizado" : "Autorizado") + "</td>");
+                    strModelo.Append("<td>" + (dataRow["FlagAutorizado"].ToString().Equals("0") ? "Não Autorizado" : "Autorizado") + "</td>");
 
                     //concatenando o valor da despesa
                     strModelo.Append("<td>" + (!dataRow["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0).ToString("c"));
@@ -128,7 +128,7 @@ namespace Sigee.BLL
                     strModelo.Append("</tr>");
 
                     //verificar se a coluna de valores não esta nula
-                    totalReembolso += !dataRow["ValorDespesa"].Equals(DBNull.Value) == true ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0;
+                    totalReembolso += !dataRow["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0;
                 }
 
                 //concatenar o nome e o total do relatório
@@ -259,7 +259,7 @@ namespace Sigee.BLL
 
                     //concatenar o link da tarefa
                     //Verificar o endereço se é local
-                    if (HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].ToString().Equals("::1"))
+                    if (HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].Equals("::1"))
                         strModelo.Append("<td><a href=\"../Tarefa_Action.aspx?id=" + dataRow["CodTarefa"].ToString() + "\" target=\"_blank\">" + dataRow["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
                     else
                         strModelo.Append("<td><a href=\"/Sigee/Tarefa_Action.aspx?id=" + dataRow["CodTarefa"].ToString() + "\" target=\"_blank\">" + dataRow["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
@@ -290,7 +290,7 @@ namespace Sigee.BLL
                     strModelo.Append("<td>" + RetornarTempoDuracao(dataRow["DtHrCheckIn"].ToString(), dataRow["DtHrCheckOut"].ToString()) + "</td>");
 
                     //concatenando a distância
-                    strModelo.Append("<td>" + (!dataRow["Distancia"].Equals(DBNull.Value) == true ? Convert.ToDouble(dataRow["Distancia"]) : 0).ToString("n0") + "</td>");
+                    strModelo.Append("<td>" + (!dataRow["Distancia"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["Distancia"]) : 0).ToString("n0") + "</td>");
 
                     // A check-in time, check-out time and duration are written per row. Empty
                     // dates or DateTime.MinValue dates show " - " for the times and "Indefinido"
@@ -331,7 +331,7 @@ namespace Sigee.BLL
             // An empty cell, DBNull included, or the text that DateTime.MinValue produces under
             // the current culture, is shown as " - ". Any other text must parse as a date, or
             // Convert.ToDateTime throws.
-            return (data.Equals("") || data.Equals(DateTime.MinValue.ToString()) == true) ? " - " : Convert.ToDateTime(data).ToString("dd/MM/yyyy HH:mm:ss");
+            return (data.Equals("") || data.Equals(DateTime.MinValue.ToString())) ? " - " : Convert.ToDateTime(data).ToString("dd/MM/yyyy HH:mm:ss");
         }
 
         //Método para retornar o tempo de duração do check-in e do check-out de uma tarefa

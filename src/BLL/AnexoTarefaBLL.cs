@@ -80,7 +80,7 @@ namespace BLL
             List<AnexoTarefaDTO> lstAnexo = new List<AnexoTarefaDTO>();
             AnexoTarefaDTO anexoDTO = new AnexoTarefaDTO();
             anexoDTO.CodTarefa = codTarefa;
-            Sigee.DTO.ConfiguracaoDTO configDTO = new Sigee.DTO.ConfiguracaoDTO();
+            ConfiguracaoDTO configDTO = new ConfiguracaoDTO();
             configDTO.TipoBanco = 1;
             configDTO.TipoConexao = 2;
             lstAnexo = Listar(anexoDTO, configDTO);
