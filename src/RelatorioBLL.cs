@@ -122,13 +122,15 @@ namespace Sigee.BLL
                     //concatenando o nome do status do reembolso
                     strModelo.Append("<td>" + (dataRow["FlagAutorizado"].ToString().Equals("0") ? "Não Autorizado" : "Autorizado") + "</td>");
 
+                    //verificar se a coluna de valores não esta nula
+                    double valorDespesa = !dataRow["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0;
+
                     //concatenando o valor da despesa
-                    strModelo.Append("<td>" + (!dataRow["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0).ToString("c"));
+                    strModelo.Append("<td>" + valorDespesa.ToString("c"));
 
                     strModelo.Append("</tr>");
 
-                    //verificar se a coluna de valores não esta nula
-                    totalReembolso += !dataRow["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dataRow["ValorDespesa"]) : 0;
+                    totalReembolso += valorDespesa;
                 }
 
                 //concatenar o nome e o total do relatório
